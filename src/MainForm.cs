@@ -13,6 +13,7 @@ using System.Security.AccessControl;
 using System.Media;
 using LibUsbDotNet;
 using QG40NConfiguratorToolV2.Configurator_interface;
+using Data = QG40NConfiguratorToolV2.Configurator_interface.Data;
 
 namespace QG40NConfiguratorToolV2
 {

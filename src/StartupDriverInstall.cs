@@ -1,6 +1,7 @@
 using System;
 using System.Windows.Forms;
 using QG40NConfiguratorToolV2.Configurator_interface;
+using Data = QG40NConfiguratorToolV2.Configurator_interface.Data;
 using System.Threading;
 using System.IO.Ports;
 

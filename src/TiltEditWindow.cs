@@ -10,9 +10,10 @@ using System.Linq;
 using System.Windows.Forms;
 using QG40NConfiguratorToolV2.Configurator_interface;
 using QG40NConfiguratorToolV2.Configurator_interface.Data;
+using Data = QG40NConfiguratorToolV2.Configurator_interface.Data;
 using QG40NConfiguratorToolV2.Properties;
-using PdfSharp.Drawing;
-using PdfSharp.Pdf;
+using PdfSharpCore.Drawing;
+using PdfSharpCore.Pdf;
 
 #endregion
 
