@@ -121,7 +121,7 @@ namespace QG40NConfiguratorToolV2
         /// Reads the type code and the registers and shows the summary; false when the sensor does
         /// not answer.
         /// </summary>
-        public bool ReadSensor()
+        private bool ReadSensor()
         {
             GlobalData.ChangeFeedback("Reading sensor", 10);
             if (SensorDriver.SensorEnterFactoryMode() != 0)
