@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace CustomPbar
 {
     /// <summary>
-    /// Progress bar that fills Value percent (0-100) of its width with a gradient from TopColor to
-    /// BottomColor.
+    /// Progress bar that fills Value percent (0-100, as MainForm.ChangeFeedback clamps it) of its
+    /// width with a gradient from TopColor to BottomColor.
     /// </summary>
     public class Pbar : UserControl
     {
@@ -29,7 +29,7 @@ namespace CustomPbar
             get { return value; }
             set
             {
-                this.value = Math.Max(0, Math.Min(100, value));
+                this.value = value;
                 Invalidate();
             }
         }
