@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Diagnostics;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -145,7 +146,7 @@ namespace QG40NConfiguratorToolV2
             if (box != null)
             {
                 var textBrush = new SolidBrush(textColor);
-                var borderPen = new Pen(new SolidBrush(borderColor));
+                var borderPen = new Pen(borderColor);
                 var strSize = g.MeasureString(box.Text, box.Font);
                 var rect = new Rectangle(box.ClientRectangle.X,
                     box.ClientRectangle.Y + (int) (strSize.Height/2),
@@ -158,6 +159,8 @@ namespace QG40NConfiguratorToolV2
                 g.DrawLine(borderPen, new Point(rect.X, rect.Y + rect.Height), new Point(rect.X + rect.Width, rect.Y + rect.Height));
                 g.DrawLine(borderPen, new Point(rect.X, rect.Y), new Point(rect.X + box.Padding.Left, rect.Y));
                 g.DrawLine(borderPen, new Point(rect.X + box.Padding.Left + (int) strSize.Width, rect.Y), new Point(rect.X + rect.Width, rect.Y));
+                borderPen.Dispose();
+                textBrush.Dispose();
             }
         }
 
@@ -892,14 +895,15 @@ namespace QG40NConfiguratorToolV2
         /// <summary>
         /// Checks an angle typed in degrees and returns it in hundredths of a degree as text; with
         /// a comma decimal separator "12,5" gives "1250". A refused input returns "Error", which
-        /// callers detect with Contains("Error"). Dots are turned into commas before parsing with
-        /// the current culture, as KeyPressAngleHandler does while typing.
+        /// callers detect with Contains("Error"). Dots are turned into commas, as
+        /// KeyPressAngleHandler does while typing, and the comma is parsed as the decimal
+        /// separator in every culture.
         /// </summary>
         public string CheckAngle(string Angle, string ParameterName)
         {
             double CurrentValue;
             Angle = Angle.Replace('.', ',');
-            if (double.TryParse(Angle, out CurrentValue))
+            if (double.TryParse(Angle, NumberStyles.Float, new NumberFormatInfo { NumberDecimalSeparator = "," }, out CurrentValue))
             {
                 // Angles from -180 up to 0 lose their sign, since the switch point is entered as a
                 // magnitude (the labels show ±). Below -180 the user may accept 0 instead, and
@@ -1020,7 +1024,7 @@ namespace QG40NConfiguratorToolV2
             SaveDialog.InitialDirectory = Settings.Default.ReadFromTxtDir;
             SaveDialog.Filter = "PDF(*.pdf)|*.pdf";
             SaveDialog.FilterIndex = 1;
-            SaveDialog.FileName = Data.ThisSensor.Summary.RealSensorName + "_" + DateTime.Now.Date.ToString("dd/MM/yyyy");
+            SaveDialog.FileName = Data.ThisSensor.Summary.RealSensorName + "_" + DateTime.Now.Date.ToString("dd-MM-yyyy");
 
             // The page is laid out before the save dialog appears; cancelling only skips the save.
             string[] PdfLines = CreatePDFFile();
@@ -1218,7 +1222,7 @@ namespace QG40NConfiguratorToolV2
         }
 
         /// <summary>
-        /// The chosen path is stored in ReadFromTxtDir, which both file dialogs use as
+        /// The chosen file's folder is stored in ReadFromTxtDir, which both file dialogs use as
         /// InitialDirectory next time.
         /// </summary>
         public void SaveDataToTXT()
@@ -1230,12 +1234,12 @@ namespace QG40NConfiguratorToolV2
                 InitialDirectory = Settings.Default.ReadFromTxtDir,
                 Filter = "QG40N Batch File | *.dis",
                 FilterIndex = 1,
-                FileName = Data.ThisSensor.Summary.RealSensorName + "_" + DateTime.Now.Date.ToString("dd/MM/yyyy")
+                FileName = Data.ThisSensor.Summary.RealSensorName + "_" + DateTime.Now.Date.ToString("dd-MM-yyyy")
             };
             if (SaveDialog.ShowDialog() == DialogResult.OK && SaveDialog.FileName != "")
             {
                 string SafePlace = SaveDialog.FileName;
-                Settings.Default.ReadFromTxtDir = SafePlace;
+                Settings.Default.ReadFromTxtDir = Path.GetDirectoryName(SafePlace);
                 Settings.Default.Save();
                 var SwSaveData = new StreamWriter(SaveDialog.OpenFile());
                 for (int i = 0; i < Lines.Length; i++)
@@ -1492,7 +1496,7 @@ namespace QG40NConfiguratorToolV2
                 return;
             }
             string SafePlace = OpenDialog.FileName;
-            Settings.Default.ReadFromTxtDir = SafePlace;
+            Settings.Default.ReadFromTxtDir = Path.GetDirectoryName(SafePlace);
             Settings.Default.Save();
             string[] Lines = File.ReadAllLines(OpenDialog.FileName);
             for (int i = 0; i < Lines.Length; i++)

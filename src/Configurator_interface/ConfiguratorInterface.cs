@@ -211,16 +211,19 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             string value = SensorDriver.SensorRegister(Register, null);
 
             /* we do not throw an exception here because these functions should return integers */
-            if (value.Contains("Error"))
+            while (value.Contains("Error"))
             {
-                // Retry and Cancel both replace the value with "0"; Retry does not repeat the read
-                // itself, and only Cancel clears GetSetRegisterOkeFlag.
+                // Retry reads the register again; Cancel replaces the value with "0" and clears
+                // GetSetRegisterOkeFlag.
                 if (MessageBox.Show(Register + " \n" + value, "", MessageBoxButtons.RetryCancel) == DialogResult.Cancel)
                 {
                     ConfiguratorInterface.GetSetRegisterOkeFlag = false;
+                    value = "0";
                 }
-
-                value = "0";
+                else
+                {
+                    value = SensorDriver.SensorRegister(Register, null);
+                }
             }
             ConfiguratorInterface.SlowData(false);
             return value;
@@ -241,17 +244,18 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             string value = SensorDriver.SensorRegister(Register, Value);
 
             /* we do not throw an exception here because these functions should return integers */
-            if (value.Contains("Error"))
+            while (value.Contains("Error"))
             {
                 if (MessageBox.Show(Register + " \n" + value, "", MessageBoxButtons.RetryCancel) ==
                     System.Windows.Forms.DialogResult.Cancel)
                 {
                     ConfiguratorInterface.GetSetRegisterOkeFlag = false;
-                
-                
+                    value = "0";
                 }
-
-                value = "0";
+                else
+                {
+                    value = SensorDriver.SensorRegister(Register, Value);
+                }
             }
 
             ConfiguratorInterface.SlowData(false);

@@ -351,7 +351,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                 // TrimEnd/TrimStart drop every repeat of that character, not just one.
                 while (chunk1.Last() != 'X' && chunk1.Last() != 'Y' && chunk1.Last() != 'Z')
                 {
-                    end += chunk1.Last();
+                    end = chunk1.Last() + end;
                     chunk1 = chunk1.TrimEnd(chunk1.Last());
                 }
                 while (chunk1.First() != 'X' && chunk1.First() != 'Y' && chunk1.First() != 'Z')

@@ -234,9 +234,14 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             m_Proc.EnableRaisingEvents = true;
             m_Proc.StartInfo = procInfo;
             m_Proc.StartInfo.WorkingDirectory = Application.StartupPath;
+            System.Threading.Tasks.Task<string> StandardOutput = null, StandardError = null;
             try
             {
                 m_Proc.Start();
+                // Both pipes are read while the installer runs, so an installer writing more than
+                // the pipe buffer holds is not blocked before it can exit.
+                StandardOutput = m_Proc.StandardOutput.ReadToEndAsync();
+                StandardError = m_Proc.StandardError.ReadToEndAsync();
 
                 // Polls once per second until the installer exits, blocking the calling thread for
                 // the whole install.
@@ -253,15 +258,14 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             {
                 try
                 {
-                    // Output is read only after exit; an installer writing more than the pipe
-                    // buffer holds would block before it could exit.
-                    ReturnOut = m_Proc.StandardOutput.ReadToEnd() + m_Proc.StandardError.ReadToEnd();
+                    ReturnOut = StandardOutput.Result + StandardError.Result;
                     // Throws if the process never started; the catch keeps ExitCode at "Not
                     // executed".
                     ExitCode = m_Proc.ExitCode.ToString();
                 }catch  (Exception Ex){
                 
                 }
+                m_Proc.Dispose();
           
 
             }

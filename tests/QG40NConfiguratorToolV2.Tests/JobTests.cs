@@ -62,6 +62,10 @@ public class JobTests
         string Summary = Program.Text("SummaryValuesLabel");
         Assert.StartsWith("QG40N-DXYH-025-ASN-X\nqg40n-dxyh-45-asn-x-\nDual axis inclination\nXY\nHorizontal\n±25°\nSwitching output NPN\n10 - 30 V dc\nts123456\npump 3", Summary);
         Assert.Equal("Output 1: X horizontal\nOutput 2: Y horizontal\n", Program.Text("OutputNamesLabel"));
+
+        // The rebuilt type code keeps the mounting letters after the axes in their order.
+        Program.Plug(ProgramFixture.Sample("tilt-sensor.txt").Replace("w1000=QG40N-DXYH-", "w1000=QG40N-DXYHV-"));
+        Assert.StartsWith("QG40N-DXYHV-025-ASN-X\n", Program.Text("SummaryValuesLabel"));
     }
 
     [Fact]

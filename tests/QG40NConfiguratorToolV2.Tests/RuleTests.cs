@@ -1,6 +1,8 @@
 using QG40NConfiguratorToolV2;
 using QG40NConfiguratorToolV2.Configurator_interface;
 using QG40NConfiguratorToolV2.Configurator_interface.Data;
+using System.Globalization;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -32,6 +34,20 @@ public class RuleTests
         Assert.Equal("3000", Settings.CheckAngle("-30", "angle"));
         Assert.Equal("4", Settings.CheckDelay("60", "delay"));
         Assert.Equal("4369", Settings.CheckDelay("65535", "delay"));
+
+        // Where the decimal separator is a dot, the boxes still hold the comma that
+        // KeyPressAngleHandler types, and the dot of the text shown.
+        CultureInfo Culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
+        try
+        {
+            Assert.Equal("1250", Settings.CheckAngle("12,5", "angle"));
+            Assert.Equal("1250", Settings.CheckAngle(Calculate.DivideString("1250", 100), "angle"));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = Culture;
+        }
     }
 
     [Fact]
