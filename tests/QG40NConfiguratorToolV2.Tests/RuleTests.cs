@@ -28,7 +28,7 @@ public class RuleTests
         Assert.Equal("?", Calculate.DivideString("?", 100));
         Assert.Equal("?", Calculate.MultiplyString("?", 15));
 
-        var Settings = new TiltEditWindow(null);
+        var Settings = Program.OnUi(() => new TiltEditWindow(null));
         Assert.Equal("1250", Settings.CheckAngle("12,5", "angle"));
         Assert.Equal("1250", Settings.CheckAngle("12.5", "angle"));
         Assert.Equal("3000", Settings.CheckAngle("-30", "angle"));
