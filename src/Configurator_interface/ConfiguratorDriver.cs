@@ -33,7 +33,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
         /// Shared 130-byte transfer buffer, the same size SendCommand(Command) passes as the
         /// default length.
         /// </summary>
-        public static byte[] HostBuffer = new byte[130];
+        public static byte[] HostBuffer = new byte[Constants.Data_Buffer_Size];
         /// <summary>
         /// Counts failed or short transfers for the whole session; it is never reset.
         /// </summary>
@@ -132,7 +132,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             System.Threading.Thread.Sleep(Constants.StdCommandSleep);
             // A read asks for the whole 130-byte buffer. Write and plain commands override this
             // length inside the overload.
-            return SendCommand(Command, (short)130);
+            return SendCommand(Command, (short)Constants.Data_Buffer_Size);
         }//end sendcommand
 
         /*
@@ -189,11 +189,11 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                     break;
             }
 
-            UsbSetupPacket uspUSBReadFIFO = new UsbSetupPacket((byte)type,
-                                                                (byte)Command,
-                                                                0,
-                                                                0,
-                                                                len);
+            UsbSetupPacket setupPacket = new UsbSetupPacket((byte)type,
+                                                             (byte)Command,
+                                                             0,
+                                                             0,
+                                                             len);
 
             int write_count;
 
@@ -202,10 +202,10 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             lock (ConfiguratorInterfaceLock)
             {
                 /* send command and receive answer */
-                transfered = ConfiguratorInterface.QG40NConfigurator.ControlTransfer(ref uspUSBReadFIFO,
-                                                                                        ConfiguratorDriver.HostBuffer,
-                                                                                        len,
-                                                                                        out write_count);
+                transfered = ConfiguratorInterface.QG40NConfigurator.ControlTransfer(ref setupPacket,
+                                                                                     ConfiguratorDriver.HostBuffer,
+                                                                                     len,
+                                                                                     out write_count);
                 /* data validation */
                 if ((transfered == false) || (len != write_count))
                 {

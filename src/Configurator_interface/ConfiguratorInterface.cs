@@ -80,9 +80,8 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
         {
 
             USBInterfaceState_T USBInterfaceState = USBInterfaceState_T.UiStart;
-            bool flag = false;
 
-            while (flag == false)
+            while (true)
             {
                 // Logs every state on each pass, including each pass through UiStart.
                 MainForm.DebugTextEnqueue(Enum.GetName(typeof(USBInterfaceState_T), USBInterfaceState));
@@ -117,7 +116,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                         // arrives; other events are ignored.
                         while (USBDriver.GetDeviceEvent() != USBDriver_C.DeviceEvent_T.DeConfiguratorConnected)
                         {
-                            System.Threading.Thread.Sleep(1000);
+                            System.Threading.Thread.Sleep(Constants.PollSleep);
                         }
                         // The event is reset so the same connect event does not trigger again
                         // later.
@@ -167,7 +166,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                         /* this thread will be trapped here */
                         while (ConfiguratorInterface.USBDriver.GetDeviceEvent() != USBDriver_C.DeviceEvent_T.DeConfiguratorDisconnected)
                         {
-                            System.Threading.Thread.Sleep(1000);
+                            System.Threading.Thread.Sleep(Constants.PollSleep);
                         }
 
                         /* notify the rest of the application that the configurator is unplugged */

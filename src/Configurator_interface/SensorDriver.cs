@@ -915,7 +915,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             // Reply sizes depend on the command. Registers 1000 and 1001 return longer replies. A
             // write echo is sized at twice the message length. The "d" and "z" commands need extra
             // settling time before the reply is complete: 1.2 s and 3 s.
-            Int16 bytesToReceive = 130;
+            Int16 bytesToReceive = (Int16)Constants.Data_Buffer_Size;
             if (MessageOut.StartsWith("r1000") || MessageOut.StartsWith("r1001"))
             {
                 bytesToReceive = 38;
@@ -930,19 +930,17 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             }
             else if (MessageOut.StartsWith("d"))
             {
-                Thread.Sleep(Convert.ToInt32(1200));
-                bytesToReceive = 130;
+                Thread.Sleep(Constants.DebugSleep);
             }
             else if (MessageOut.StartsWith("z"))
             {
-                Thread.Sleep(Convert.ToInt32(3000));
-                bytesToReceive = 130;
+                Thread.Sleep(Constants.ZeroSleep);
             }
-            System.Threading.Thread.Sleep(Convert.ToInt32(Constants.StdRegisterSleep));
+            Thread.Sleep(Constants.StdRegisterSleep);
 
             if (ConfiguratorDriver.SendCommand(Request_T.VENDOR_RQ_READ_BUFFER, bytesToReceive) != 0)
             {
-                Thread.Sleep(Convert.ToInt32(10));
+                Thread.Sleep(10);
                 ConfiguratorDriver.SendCommand(Request_T.VENDOR_RQ_READ_BUFFER, bytesToReceive);
                 tempMessageIn = ConfiguratorDriver.HostBufferAsString().Trim();
                 if (tempMessageIn == "")
