@@ -113,10 +113,10 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                 // Strips a leading '2' and, when the chunk ends in '1', its last two characters,
                 // before matching the output code. Example: "AV21" becomes "AV". IsTilt is reset
                 // here, so only the switching-output cases mark the sensor as tilt.
-                if (Convert.ToChar(temp.First()) == 0x32)
+                if (temp.First() == '2')
                     temp = temp.Substring(1);
 
-                if (Convert.ToChar(temp.Last()) == 0x31)
+                if (temp.Last() == '1')
                     temp = temp.Substring(0, temp.Length - 2);
                 ThisSensor.Settings.IsTilt = false;
                 switch (temp)
@@ -181,7 +181,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             //enter factory mode 
             SensorEnterFactoryMode();
             //user info           
-            var temp = SensorRegister(0x03E9, null);
+            var temp = SensorRegister(1001, null);
             if (temp.Contains("Sensor not recognized register"))
             {
                 ThisSensor.Summary.UserInformation = "-";
@@ -194,7 +194,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             }
 
             //zero function
-            temp = SensorRegister(0x03F2, null);
+            temp = SensorRegister(1010, null);
             if (temp.Contains("Sensor not recognized register"))
                 ThisSensor.Settings.HasZeroFunction = false;
             else if (temp == "1")
@@ -204,10 +204,10 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                 ThisSensor.Settings.HasZeroFunction = false;
             }
             //serial number 
-            ThisSensor.Summary.SerialNumber = SensorRegister(0x270F, null);
+            ThisSensor.Summary.SerialNumber = SensorRegister(9999, null);
 
             //is monitor register
-            temp = SensorRegister(0x046A, null);
+            temp = SensorRegister(1130, null);
             if (temp.Contains("Sensor not recognized register"))
                 ThisSensor.Settings.HasMonitorRegisters = false;
             else
@@ -219,7 +219,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             {
                 for (var i = 0; i < 3; i++)
                 {
-                    temp = SensorRegister(0x053C + i, null);
+                    temp = SensorRegister(1340 + i, null);
                     // An output mode value of 14 for tilt sensors, or 7 for analog sensors, marks
                     // that output as absent.
                     if (temp != "14")
@@ -361,13 +361,13 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                 }
                 // The sensitive axes are rebuilt from the configured function names, always in X,
                 // Y, Z order. They replace whatever axes the original type code listed.
-                var temp = ThisSensor.Settings.FuncionName[0] + ThisSensor.Settings.FuncionName[1] + ThisSensor.Settings.FuncionName[2];
-                var temp2 = "";
-                if (temp.Contains("X")) temp2 += "X";
-                if (temp.Contains("Y")) temp2 += "Y";
-                if (temp.Contains("Z")) temp2 += "Z";
-                ThisSensor.Summary.SensitiveAxes = temp2;
-                ThisSensor.Summary.ChunkSensorName[1] = start + temp2 + end;
+                var functionNames = ThisSensor.Settings.FuncionName[0] + ThisSensor.Settings.FuncionName[1] + ThisSensor.Settings.FuncionName[2];
+                var axes = "";
+                if (functionNames.Contains("X")) axes += "X";
+                if (functionNames.Contains("Y")) axes += "Y";
+                if (functionNames.Contains("Z")) axes += "Z";
+                ThisSensor.Summary.SensitiveAxes = axes;
+                ThisSensor.Summary.ChunkSensorName[1] = start + axes + end;
             }
 
 
@@ -424,13 +424,13 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                 }
                 ThisSensor.Summary.RealRange = ThisSensor.Summary.RealRange / 100;
             }
-            int i2 = 0;
+            int suffixLength = 0;
             // A trailing non-digit on the range chunk is a suffix letter. It is kept and
-            // re-appended, and i2 widens the zero padding by one so the numeric part still gets
-            // three digits.
-            if (ThisSensor.Summary.ChunkSensorName[2].Last() < 0x30 || ThisSensor.Summary.ChunkSensorName[2].Last() > 0x39)
+            // re-appended, and suffixLength widens the zero padding by one so the numeric part
+            // still gets three digits.
+            if (ThisSensor.Summary.ChunkSensorName[2].Last() < '0' || ThisSensor.Summary.ChunkSensorName[2].Last() > '9')
             {
-                i2 = 1;
+                suffixLength = 1;
                 ThisSensor.Summary.ChunkSensorName[2] = ThisSensor.Summary.ChunkSensorName[2].Last().ToString();
             }
             else
@@ -455,7 +455,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                 {
                     ThisSensor.Summary.ChunkSensorName[2] = ThisSensor.Summary.RealRange.ToString() + ThisSensor.Summary.ChunkSensorName[2];
                 }
-                while (ThisSensor.Summary.ChunkSensorName[2].Length < 3 + i2)
+                while (ThisSensor.Summary.ChunkSensorName[2].Length < 3 + suffixLength)
                 {
                     ThisSensor.Summary.ChunkSensorName[2] = "0" + ThisSensor.Summary.ChunkSensorName[2];
                 }
@@ -690,9 +690,9 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
         /// </summary>
         public static string SensorRegister(int Register, object Value, SensorRegisterState_T SensorRegisterState)
         {
-            var retry = false;
+            var done = false;
             var retryCounter = 0;
-            var Error = "";
+            var Result = "";
             var MessageOut = "";
             var MessageIn = "";
             var Answer = "";
@@ -703,55 +703,55 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             {
                 MessageOut = Value.ToString();
             }
-            while (!retry)
+            while (!done)
             {
                 switch (SensorRegisterState)
                 {
                     case SensorRegisterState_T.SrStart:
-                        MessageOut = MessageIn = Answer = Error = "";
+                        MessageOut = MessageIn = Answer = Result = "";
                         SensorRegisterState = SensorRegisterState_T.SrCheckRegister;
                         break;
                     case SensorRegisterState_T.SrCheckRegister:
-                        Error = CheckRegister(Register);
-                        if (Error.Contains("Error"))
+                        Result = CheckRegister(Register);
+                        if (Result.Contains("Error"))
                             SensorRegisterState = SensorRegisterState_T.SrFailed;
                         else
                             SensorRegisterState = SensorRegisterState_T.SrMakeMessage;
                         break;
                     case SensorRegisterState_T.SrMakeMessage:
-                        Error = MakeMessage(Value, Register);
-                        if (Error.Contains("Error"))
+                        Result = MakeMessage(Value, Register);
+                        if (Result.Contains("Error"))
                             SensorRegisterState = SensorRegisterState_T.SrFailed;
                         else
                         {
-                            MessageOut = Error;
+                            MessageOut = Result;
                             SensorRegisterState = SensorRegisterState_T.SrSentToConfigurator;
                         }
                         break;
                     case SensorRegisterState_T.SrSentToConfigurator:
-                        Error = SentToConfigurator(MessageOut);
-                        if (Error.Contains("Error"))
+                        Result = SentToConfigurator(MessageOut);
+                        if (Result.Contains("Error"))
                             SensorRegisterState = SensorRegisterState_T.SrFailed;
                         else
                             SensorRegisterState = SensorRegisterState_T.SrSentToSensor;
                         break;
                     case SensorRegisterState_T.SrSentToSensor:
-                        Error = SentToSensor(MessageOut);
-                        if (Error.Contains("Error"))
+                        Result = SentToSensor(MessageOut);
+                        if (Result.Contains("Error"))
                             SensorRegisterState = SensorRegisterState_T.SrFailed;
                         else
                         {
-                            MessageIn = Error;
+                            MessageIn = Result;
                             SensorRegisterState = SensorRegisterState_T.SrCheckResponse;
                         }
                         break;
                     case SensorRegisterState_T.SrCheckResponse:
-                        Error = CheckResponse(MessageOut, MessageIn);
-                        if (Error.Contains("Error"))
+                        Result = CheckResponse(MessageOut, MessageIn);
+                        if (Result.Contains("Error"))
                             SensorRegisterState = SensorRegisterState_T.SrFailed;
                         else
                         {
-                            Answer = Error;
+                            Answer = Result;
                             SensorRegisterState = SensorRegisterState_T.logAndExit;
                         }
                         break;
@@ -763,25 +763,25 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                         retryCounter++;
                         if (retryCounter >= Convert.ToInt32(Constants.MaxRetries))
                         {
-                            Error = "Error14: max retries reached -> " + Error;
-                            Answer = Error;
-                            MainForm.DebugTextEnqueue((Error));
-                            retry = true;
+                            Result = "Error14: max retries reached -> " + Result;
+                            Answer = Result;
+                            MainForm.DebugTextEnqueue(Result);
+                            done = true;
                         }
-                        else if (Error.Contains("Error1:") || Error.Contains("Error2:"))
+                        else if (Result.Contains("Error1:") || Result.Contains("Error2:"))
                         {
-                            MainForm.DebugTextEnqueue((Error));
-                            retry = true;
+                            MainForm.DebugTextEnqueue(Result);
+                            done = true;
                         }
-                        else if (Error.Contains("Error12:"))
+                        else if (Result.Contains("Error12:"))
                         {
-                            Answer = Error;
-                            MainForm.DebugTextEnqueue((Error));
-                            retry = true;
+                            Answer = Result;
+                            MainForm.DebugTextEnqueue(Result);
+                            done = true;
                         }
                         else
                         {
-                            MainForm.DebugTextEnqueue((Error + " -> Errorcounter: " + retryCounter + " -> Retry"));
+                            MainForm.DebugTextEnqueue(Result + " -> Errorcounter: " + retryCounter + " -> Retry");
                             // A sensor without monitor registers may still be streaming monitor
                             // output into the buffer, which spoils the echo. Streaming is switched
                             // off before the message is resent.
@@ -793,8 +793,8 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
                         }
                         break;
                     case SensorRegisterState_T.logAndExit:
-                        MainForm.DebugTextEnqueue((MessageIn));
-                        retry = true;
+                        MainForm.DebugTextEnqueue(MessageIn);
+                        done = true;
                         break;
                 }
             }
@@ -802,11 +802,11 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
         }
 
         /// <summary>
-        /// Register 0x3E8 is always allowed, even if the current sensor does not list it.
+        /// Register 1000 is always allowed, even if the current sensor does not list it.
         /// </summary>
         private static string CheckRegister(int Register)
         {
-            if (Register == 0x3e8)
+            if (Register == 1000)
             {
                 return "OK";
             }
