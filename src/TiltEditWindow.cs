@@ -102,7 +102,7 @@ namespace QG40NConfiguratorToolV2
             InitializeComponent();
             Switch1GroupBox.Paint += PaintGroupBoxSW1;
             Switch2GroupBox.Paint += PaintGroupBoxSW2;
-            FilterGroupBox.Paint += PaintGroupBox2;
+            FilterGroupBox.Paint += PaintFilterGroupBox;
             UserFieldGroupBox.Paint += PaintUserFieldGroupBox;
             // The open and closed sizes come from the designer sizes of the two warning boxes:
             // output 1's box is laid out open (268 x 154) and output 2's closed (268 x 40). Both
@@ -120,7 +120,7 @@ namespace QG40NConfiguratorToolV2
             DrawGroupBox(sender as GroupBox, p.Graphics, Constants.GroupBoxTitleColor, Constants.GroupBoxBorderColor);
         }
 
-        private void PaintGroupBox2(object sender, PaintEventArgs p)
+        private void PaintFilterGroupBox(object sender, PaintEventArgs p)
         {
             DrawGroupBox(sender as GroupBox, p.Graphics, Constants.GroupBoxTitleColor, Constants.GroupBoxBorderColor);
         }
@@ -285,18 +285,18 @@ namespace QG40NConfiguratorToolV2
             WarningSetPointSW2TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.WarningSetPointSW2, 100);
             WarningHysteresisSW1TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.WarningHysteresisSW1, 100);
             WarningHysteresisSW2TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.WarningHysteresisSW2, 100);
-            WarningDelayOffTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW1, 15);
-            WarningDelayOffTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW2, 15);
-            WarningDelayOnTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW1, 15);
-            WarningDelayOnTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW2, 15);
+            WarningDelayOffTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW1, Calculate.SamplePeriod);
+            WarningDelayOffTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW2, Calculate.SamplePeriod);
+            WarningDelayOnTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW1, Calculate.SamplePeriod);
+            WarningDelayOnTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW2, Calculate.SamplePeriod);
             AlarmSetPointSW1TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.AlarmSetPointSW1, 100);
             AlarmSetPointSW2TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.AlarmSetPointSW2, 100);
             AlarmHysteresisSW1TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.AlarmHysteresisSW1, 100);
             AlarmHysteresisSW2TextBox.Text = Calculate.DivideString(Data.ThisSensor.Tilt.AlarmHysteresisSW2, 100);
-            AlarmDelayOffTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW1, 15);
-            AlarmDelayOffTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW2, 15);
-            AlarmDelayOnTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW1, 15);
-            AlarmDelayOnTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW2, 15);
+            AlarmDelayOffTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW1, Calculate.SamplePeriod);
+            AlarmDelayOffTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW2, Calculate.SamplePeriod);
+            AlarmDelayOnTimeSW1TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW1, Calculate.SamplePeriod);
+            AlarmDelayOnTimeSW2TextBox.Text = Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW2, Calculate.SamplePeriod);
             // A disabled warning has no register of its own. It is stored as warning values equal
             // to the alarm values in all four fields, which is how CheckUserInterfaceData and
             // CreateTXTFile write it. This test recovers the radio state after a sensor read or a
@@ -339,13 +339,13 @@ namespace QG40NConfiguratorToolV2
             }
             // An output whose function is "Not used" has its boxes hidden, and nothing in this
             // screen shows them again.
-            if (Data.ThisSensor.Settings.FuncionName[0] == "Not used")
+            if (Data.ThisSensor.Settings.FuncionName[0] == UserMessages.OutputNotUsed)
             {
                 WarningSW1GroupBox.Hide();
                 AlarmSW1GroupBox.Hide();
                 SW1WarningDisabledLabel.Hide();
             }
-            if (Data.ThisSensor.Settings.FuncionName[1] == "Not used")
+            if (Data.ThisSensor.Settings.FuncionName[1] == UserMessages.OutputNotUsed)
             {
                 WarningSW2GroupBox.Hide();
                 AlarmSW2GroupBox.Hide();
@@ -357,11 +357,11 @@ namespace QG40NConfiguratorToolV2
             // side is clamped; the maximum is not set in the designer, so the TrackBar default of
             // 10 applies and band 60 is the top position. TrackBar.Value throws for a value below
             // Minimum.
-            int MaxLength = FilterTrackBar.Maximum;
+            int MaxPosition = FilterTrackBar.Maximum;
             int BandValue = (Convert.ToInt32(Data.ThisSensor.Settings.StaticLowPassFilterBand))/6;
-            if (BandValue > MaxLength)
+            if (BandValue > MaxPosition)
             {
-                FilterTrackBar.Value = MaxLength;
+                FilterTrackBar.Value = MaxPosition;
             }
             else
             {
@@ -371,7 +371,7 @@ namespace QG40NConfiguratorToolV2
             // label is filled here directly.
             if (FilterTrackBar.Value == 0)
             {
-                FilterValueLabel.Text = "No filtering";
+                FilterValueLabel.Text = UserMessages.FilterValueOff;
             }
             else
             {
@@ -623,13 +623,13 @@ namespace QG40NConfiguratorToolV2
 
         private void FilterTrackBar_Scroll(object sender, EventArgs e)
         {
-            if (FilterTrackBar.Value.ToString() != "0")
+            if (FilterTrackBar.Value != 0)
             {
                 FilterValueLabel.Text = FilterTrackBar.Value + "0 %";
             }
             else
             {
-                FilterValueLabel.Text = "No filtering";
+                FilterValueLabel.Text = UserMessages.FilterValueOff;
             }
         }
 
@@ -988,10 +988,10 @@ namespace QG40NConfiguratorToolV2
             }
             // A delay that is not a multiple of 15 is offered rounded to the nearest one. For
             // example, 100 ms is 6.67 steps, rounds to 7 and is stored as "7" (105 ms).
-            double TotMod = CurrentValue/15;
+            double TotMod = CurrentValue/Calculate.SamplePeriod;
             if (TotMod%1 != 0)
             {
-                TotMod = Math.Round(CurrentValue/15, 0)*15;
+                TotMod = Math.Round(CurrentValue/Calculate.SamplePeriod, 0)*Calculate.SamplePeriod;
                 if (
                     MessageBox.Show(string.Format(UserMessages.ParameterDivisible, CurrentValue, ParameterName, TotMod), "",
                         MessageBoxButtons.YesNo) != DialogResult.Yes)
@@ -1000,7 +1000,7 @@ namespace QG40NConfiguratorToolV2
                 }
                 CurrentValue = TotMod;
             }
-            return (CurrentValue/15).ToString();
+            return (CurrentValue/Calculate.SamplePeriod).ToString();
         }
 
         public void SaveDataToPDF()
@@ -1176,14 +1176,14 @@ namespace QG40NConfiguratorToolV2
             Lines.Add("");
             Lines.Add("OUTPUT 1");
             Lines.Add("Function: " + Data.ThisSensor.Settings.FuncionName[0]);
-            if (Data.ThisSensor.Settings.FuncionName[0] != "Not used")
+            if (Data.ThisSensor.Settings.FuncionName[0] != UserMessages.OutputNotUsed)
             {
                 if (WarningSW1EnableRadioButton.Checked)
                 {
                     Lines.Add("Warning setpoint: " + Calculate.DivideString(Data.ThisSensor.Tilt.WarningSetPointSW1, 100) + "°");
                     Lines.Add("Warning Hysteresis: " + Calculate.DivideString(Data.ThisSensor.Tilt.WarningHysteresisSW1, 100) + "°");
-                    Lines.Add("Unsafe to safe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW1, 15) + " ms");
-                    Lines.Add("Safe to unsafe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW1, 15) + " ms");
+                    Lines.Add("Unsafe to safe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW1, Calculate.SamplePeriod) + " ms");
+                    Lines.Add("Safe to unsafe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW1, Calculate.SamplePeriod) + " ms");
                 }
                 else
                 {
@@ -1191,20 +1191,20 @@ namespace QG40NConfiguratorToolV2
                 }
                 Lines.Add("Alarm setpoint: " + Calculate.DivideString(Data.ThisSensor.Tilt.AlarmSetPointSW1, 100) + "°");
                 Lines.Add("Alarm Hysteresis: " + Calculate.DivideString(Data.ThisSensor.Tilt.AlarmHysteresisSW1, 100) + "°");
-                Lines.Add("Alarm delay (off time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW1, 15) + " ms");
-                Lines.Add("Alarm delay (on time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW1, 15) + " ms");
+                Lines.Add("Alarm delay (off time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW1, Calculate.SamplePeriod) + " ms");
+                Lines.Add("Alarm delay (on time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW1, Calculate.SamplePeriod) + " ms");
             }
             Lines.Add("");
             Lines.Add("OUTPUT 2");
             Lines.Add("Function: " + Data.ThisSensor.Settings.FuncionName[1]);
-            if (Data.ThisSensor.Settings.FuncionName[1] != "Not used")
+            if (Data.ThisSensor.Settings.FuncionName[1] != UserMessages.OutputNotUsed)
             {
                 if (WarningSW2EnableRadioButton.Checked)
                 {
                     Lines.Add("Warning setpoint: " + Calculate.DivideString(Data.ThisSensor.Tilt.WarningSetPointSW2, 100) + "°");
                     Lines.Add("Warning Hysteresis: " + Calculate.DivideString(Data.ThisSensor.Tilt.WarningHysteresisSW2, 100) + "°");
-                    Lines.Add("Unsafe to safe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW2, 15) + " ms");
-                    Lines.Add("Safe to unsafe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW2, 15) + " ms");
+                    Lines.Add("Unsafe to safe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOffSW2, Calculate.SamplePeriod) + " ms");
+                    Lines.Add("Safe to unsafe delay time: " + Calculate.MultiplyString(Data.ThisSensor.Tilt.WarningDelayOnSW2, Calculate.SamplePeriod) + " ms");
                 }
                 else
                 {
@@ -1212,8 +1212,8 @@ namespace QG40NConfiguratorToolV2
                 }
                 Lines.Add("Alarm setpoint: " + Calculate.DivideString(Data.ThisSensor.Tilt.AlarmSetPointSW2, 100) + "°");
                 Lines.Add("Alarm Hysteresis: " + Calculate.DivideString(Data.ThisSensor.Tilt.AlarmHysteresisSW2, 100) + "°");
-                Lines.Add("Alarm delay (off time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW2, 15) + " ms");
-                Lines.Add("Alarm delay (on time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW2, 15) + " ms");
+                Lines.Add("Alarm delay (off time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOffSW2, Calculate.SamplePeriod) + " ms");
+                Lines.Add("Alarm delay (on time): " + Calculate.MultiplyString(Data.ThisSensor.Tilt.AlarmDelayOnSW2, Calculate.SamplePeriod) + " ms");
             }
 
             Lines.Add("");
@@ -1238,8 +1238,7 @@ namespace QG40NConfiguratorToolV2
             };
             if (SaveDialog.ShowDialog() == DialogResult.OK && SaveDialog.FileName != "")
             {
-                string SafePlace = SaveDialog.FileName;
-                Settings.Default.ReadFromTxtDir = Path.GetDirectoryName(SafePlace);
+                Settings.Default.ReadFromTxtDir = Path.GetDirectoryName(SaveDialog.FileName);
                 Settings.Default.Save();
                 var SwSaveData = new StreamWriter(SaveDialog.OpenFile());
                 for (int i = 0; i < Lines.Length; i++)
@@ -1344,7 +1343,7 @@ namespace QG40NConfiguratorToolV2
                 ConfiguratorInterface.SetRegister(1001, Data.ThisSensor.Summary.UserInformation);
             }
             // This compares the label text, which LoadUserInterface fills from FuncionName.
-            if (FunctionNameSW1Label.Text != "Not used")
+            if (FunctionNameSW1Label.Text != UserMessages.OutputNotUsed)
             {
                 if (ConfiguratorInterface.GetSetRegisterOkeFlag)
                 {
@@ -1379,7 +1378,7 @@ namespace QG40NConfiguratorToolV2
                     ConfiguratorInterface.SetRegister(1315, Data.ThisSensor.Tilt.WarningDelayOnSW1);
                 }
             }
-            if (FunctionNameSW2Label.Text != "Not used")
+            if (FunctionNameSW2Label.Text != UserMessages.OutputNotUsed)
             {
                 if (ConfiguratorInterface.GetSetRegisterOkeFlag)
                 {
@@ -1495,8 +1494,7 @@ namespace QG40NConfiguratorToolV2
             {
                 return;
             }
-            string SafePlace = OpenDialog.FileName;
-            Settings.Default.ReadFromTxtDir = Path.GetDirectoryName(SafePlace);
+            Settings.Default.ReadFromTxtDir = Path.GetDirectoryName(OpenDialog.FileName);
             Settings.Default.Save();
             string[] Lines = File.ReadAllLines(OpenDialog.FileName);
             for (int i = 0; i < Lines.Length; i++)
