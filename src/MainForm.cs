@@ -202,7 +202,7 @@ namespace QG40NConfiguratorToolV2
             // Frame 1 is the caller. Its name is cut at the first underscore, so "LedButton_Click"
             // is logged as "LedButton -> text".
             System.Reflection.MethodBase m = new StackFrame(1).GetMethod();
-            string methodName = m.Name.ToString().Split('_').First(); //Only displays desired function names.
+            string methodName = m.Name.Split('_').First(); //Only displays desired function names.
             methodName = methodName + " -> ";
 
             

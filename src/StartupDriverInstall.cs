@@ -15,7 +15,7 @@ namespace QG40NConfiguratorToolV2
 
         private MainForm GlobalData;
 
-        public int Temp = 0;
+        public int ClickSequence = 0;
 
         public StartupDriverInstall(MainForm Data)
         {
@@ -50,15 +50,13 @@ namespace QG40NConfiguratorToolV2
                 {
                     ChangeFeedbackText(Data.UserMessages.InstallingDriver);
                     GlobalData.ChangeFeedback(Data.UserMessages.InstallingDriver, 20);
-                    // This local counter is the install progress, separate from the click-sequence
-                    // field Temp.
-                    var Temp = 0;
+                    var Seconds = 0;
                     while (Data.Flags.DriverInstallStarted)
                     {
                         // Progress runs 21 to 80 at one step per second for the first 60 seconds,
                         // then holds at 80 until the install flag clears.
-                        if (Temp++ < 60)
-                            GlobalData.ChangeFeedback(Data.UserMessages.InstallingDriver, 20 + Temp);
+                        if (Seconds++ < 60)
+                            GlobalData.ChangeFeedback(Data.UserMessages.InstallingDriver, 20 + Seconds);
 
                         Thread.Sleep(1000);
                     }
@@ -83,28 +81,28 @@ namespace QG40NConfiguratorToolV2
 
         private void UI_StartWindowImage_Click(object sender, EventArgs e)
         {
-            if (Temp == 4)
+            if (ClickSequence == 4)
                 return;
-            // Hidden sequence: label, image, label, image (Temp 0→1→2→3→4), then a label click
-            // shows the special message. Image clicks advance only from odd counts, label clicks
-            // only from even ones. Any out-of-order click resets to 0.
-            if (Calculate.IsOdd(Temp))
-                Temp++;
+            // Hidden sequence: label, image, label, image (ClickSequence 0→1→2→3→4), then a label
+            // click shows the special message. Image clicks advance only from odd counts, label
+            // clicks only from even ones. Any out-of-order click resets to 0.
+            if (Calculate.IsOdd(ClickSequence))
+                ClickSequence++;
             else
-                Temp = 0;
+                ClickSequence = 0;
         }
 
         private void FeedbackLabel_Click(object sender, EventArgs e)
         {
-            if (Temp == 4)
+            if (ClickSequence == 4)
             {
                 FeedbackLabel.Text = Calculate.Feedback;
                 return;
             }
-            if (Calculate.IsEven(Temp))
-                Temp++;
+            if (Calculate.IsEven(ClickSequence))
+                ClickSequence++;
             else
-                Temp = 0;
+                ClickSequence = 0;
         }
 
         public void ChangeFeedbackText(string Text)

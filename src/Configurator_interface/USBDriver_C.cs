@@ -48,7 +48,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
         /// Pause in milliseconds after a blocked or failed install, so the debug message stays
         /// visible before the caller retries.
         /// </summary>
-        int DriverInstallInstalSleep = 2000;
+        int DriverInstallSleep = 2000;
 
         public USBDriver_C()
         {
@@ -200,7 +200,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             {
  
                 MainForm.DebugTextEnqueue("Het programma \"" + BusyProcess + "\" staat open sluit dit af");
-                System.Threading.Thread.Sleep(DriverInstallInstalSleep);
+                System.Threading.Thread.Sleep(DriverInstallSleep);
                 return DriverInstalled;
             }
 
@@ -287,7 +287,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface
             else
             {
                 MainForm.DebugTextEnqueue("Driver installation failed");
-                System.Threading.Thread.Sleep(DriverInstallInstalSleep);
+                System.Threading.Thread.Sleep(DriverInstallSleep);
             }
             MainForm.DebugTextEnqueue(ReturnOut + "\n\n" + ExitCode);
             return DriverInstalled;
