@@ -37,13 +37,13 @@ namespace CustomPbar
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
-            int Width = ClientSize.Width * value / 100;
-            if (Width > 0 && ClientSize.Height > 0)
+            int FilledWidth = ClientSize.Width * value / 100;
+            if (FilledWidth > 0 && ClientSize.Height > 0)
             {
-                var Bar = new Rectangle(0, 0, Width, ClientSize.Height);
-                using (var Brush = new LinearGradientBrush(Bar, TopColor, BottomColor, LinearGradientMode.Vertical))
+                var Bar = new Rectangle(0, 0, FilledWidth, ClientSize.Height);
+                using (var GradientBrush = new LinearGradientBrush(Bar, TopColor, BottomColor, LinearGradientMode.Vertical))
                 {
-                    e.Graphics.FillRectangle(Brush, Bar);
+                    e.Graphics.FillRectangle(GradientBrush, Bar);
                 }
             }
         }
