@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// The rules the jobs rest on: conversions and checks of the settings page, the type code, the
+/// The rules the program rests on: conversions and checks of the settings page, the type code, the
 /// output values and the register exchange with the sensor.
 /// </summary>
 [Collection("Program")]

@@ -9,14 +9,14 @@ using QG40NConfiguratorToolV2.Configurator_interface.Data;
 using Xunit;
 
 /// <summary>
-/// One test a job, through the running program and the stand-in interface box.
+/// What the program does, each through the running program and the stand-in interface box.
 /// </summary>
 [Collection("Program")]
-public class JobTests
+public class ProgramTests
 {
     private readonly ProgramFixture Program;
 
-    public JobTests(ProgramFixture Program)
+    public ProgramTests(ProgramFixture Program)
     {
         this.Program = Program;
     }
