@@ -227,7 +227,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface.Data
                                 ThisSensor.Settings.FuncionName[i] = "omni(" + GetMeasurementTypeName(0) + ", " + GetMeasurementTypeName(1) + ", " + GetMeasurementTypeName(2) + ")";
                                 break;
                             case 7:
-                                ThisSensor.Settings.FuncionName[i] = "Not used";
+                                ThisSensor.Settings.FuncionName[i] = UserMessages.OutputNotUsed;
                                 break;
                             case 8:
                                 ThisSensor.Settings.FuncionName[i] = "Tilt Output";
@@ -394,7 +394,7 @@ namespace QG40NConfiguratorToolV2.Configurator_interface.Data
                                 ThisSensor.Settings.FuncionName[i] = GetInputModeName(1) + " or " + GetInputModeName(2);
                                 break;
                             case 14:
-                                ThisSensor.Settings.FuncionName[i] = "Not used";
+                                ThisSensor.Settings.FuncionName[i] = UserMessages.OutputNotUsed;
                                 break;
                             default:
                                 ThisSensor.Settings.FuncionName[i] = "Custom";
